@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
@@ -38,34 +39,41 @@ public class GameplayUI : MonoBehaviour {
         string filePath = Application.persistentDataPath + "/ScreenShot.png";
         // On device a relative name is saved under persistentDataPath, which matches filePath.
         Application.CaptureScreenshot("ScreenShot.png");
+        // The screenshot is written at the end of the frame, so the intent is sent after that.
+        StartCoroutine(SendWhenSaved());
 
-        // Every JNI call sits inside the empty catch, so any failure leaves the button doing
-        // nothing.
-        try
+        IEnumerator SendWhenSaved()
         {
-            // Create vars for intent and text message to share
-            string sharemessage = GlobalValues.shareLink;
-            AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
-            AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
-            intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
-            AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
-            AndroidJavaObject uriFile = uriClass.CallStatic<AndroidJavaObject>("parse", "file://" + filePath);
+            yield return new WaitForEndOfFrame();
 
-            // Add file and message to intent
-            intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriFile);
-            intentObject.Call<AndroidJavaObject>("setType", "text/plain");
-            intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), string.Empty + subject + "\n" + sharemessage);
-            intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), "SUBJECT");
-            // setType replaces the earlier "text/plain", so the intent goes out as image/jpeg.
-            intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+            // Every JNI call sits inside the catch, so any failure is logged and the share goes
+            // no further.
+            try
+            {
+                // Create vars for intent and text message to share
+                string sharemessage = GlobalValues.shareLink;
+                AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
+                AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
+                intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
+                AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
+                AndroidJavaObject uriFile = uriClass.CallStatic<AndroidJavaObject>("parse", "file://" + filePath);
 
-            // Call activity for intent
-            AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
-            currentActivity.Call("startActivity", intentObject);
+                // Add file and message to intent
+                intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriFile);
+                intentObject.Call<AndroidJavaObject>("setType", "text/plain");
+                intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), string.Empty + subject + "\n" + sharemessage);
+                intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), "SUBJECT");
+                // setType replaces the earlier "text/plain", so the intent goes out as image/png.
+                intentObject.Call<AndroidJavaObject>("setType", "image/png");
 
+                // Call activity for intent
+                AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
+                currentActivity.Call("startActivity", intentObject);
+
+            }
+            catch (System.Exception e) { Debug.LogException(e); }
         }
-        catch { }
     }
 
     public void onPause()

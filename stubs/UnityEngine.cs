@@ -70,6 +70,13 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
+    public class WaitForEndOfFrame { }
+
+    public static class Debug
+    {
+        public static void LogException(Exception exception) => Console.WriteLine(exception);
+    }
+
     public class Transform
     {
         public Vector3 position, localScale = Vector3.one;
@@ -214,8 +221,10 @@ namespace UnityEngine
         public static string persistentDataPath = Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH")
             ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "football");
 
-        /// <summary>There is no renderer: the screenshot is a blank 1x1 PNG.</summary>
-        public static void CaptureScreenshot(string filename)
+        /// <summary>There is no renderer: at the end of the frame the screenshot is written as a blank 1x1 PNG.</summary>
+        public static void CaptureScreenshot(string filename) => Engine.screenshot = filename;
+
+        internal static void WriteScreenshot(string filename)
         {
             Directory.CreateDirectory(persistentDataPath);
             File.WriteAllBytes(Path.Combine(persistentDataPath, filename), Convert.FromBase64String(
@@ -241,7 +250,7 @@ namespace UnityEngine
         public static readonly List<GameObject> Objects = new List<GameObject>();
         public static readonly HashSet<KeyCode> Keys = new HashSet<KeyCode>();
         public static bool Quit;
-        internal static string activeScene, nextScene;
+        internal static string activeScene, nextScene, screenshot;
         static float time, fixedTime;
 
         class Routine
@@ -249,6 +258,7 @@ namespace UnityEngine
             public MonoBehaviour owner;
             public IEnumerator steps;
             public float resumeAt;
+            public bool atEndOfFrame;
         }
         static readonly List<Routine> routines = new List<Routine>();
 
@@ -259,18 +269,21 @@ namespace UnityEngine
             routines.Clear();
             Keys.Clear();
             Quit = false;
-            activeScene = nextScene = null;
+            activeScene = nextScene = screenshot = null;
             time = fixedTime = 0;
             Time.timeScale = 1;
         }
 
-        /// <summary>Finishes a pending scene load, then runs the scripts and coroutines; keys are held for this frame only.</summary>
+        /// <summary>
+        /// Finishes a pending scene load, then runs the scripts and coroutines; at the end of the
+        /// frame writes a screenshot asked for, then resumes WaitForEndOfFrame. Keys are held for this frame only.
+        /// </summary>
         public static void Frame()
         {
             if (nextScene != null) Load();
             Time.deltaTime = Time.timeScale / 60f;
             time += Time.deltaTime;
-            List<Routine> due = routines.Where(r => time >= r.resumeAt).ToList();
+            List<Routine> due = routines.Where(r => !r.atEndOfFrame && time >= r.resumeAt).ToList();
             foreach (MonoBehaviour script in Scripts(false))
             {
                 script.started = true;
@@ -280,6 +293,9 @@ namespace UnityEngine
                 foreach (MonoBehaviour script in Scripts(true)) Call(script, "FixedUpdate");
             foreach (MonoBehaviour script in Scripts(true)) Call(script, "Update");
             foreach (Routine routine in due) Step(routine);
+            if (screenshot != null) Application.WriteScreenshot(screenshot);
+            screenshot = null;
+            foreach (Routine routine in routines.Where(r => r.atEndOfFrame).ToList()) Step(routine);
             Keys.Clear();
         }
 
@@ -307,7 +323,11 @@ namespace UnityEngine
         static void Step(Routine routine)
         {
             if (!routine.steps.MoveNext()) routines.Remove(routine);
-            else routine.resumeAt = time + (routine.steps.Current is WaitForSeconds wait ? wait.seconds : 0);
+            else
+            {
+                routine.atEndOfFrame = routine.steps.Current is WaitForEndOfFrame;
+                routine.resumeAt = time + (routine.steps.Current is WaitForSeconds wait ? wait.seconds : 0);
+            }
         }
 
         internal static bool Call(MonoBehaviour script, string methodName, object value = null)

@@ -30,9 +30,10 @@ public class GameTests
     }
 
     /// <summary>What the game prints while these lines are played.</summary>
-    static string Printed(params string[] lines)
+    static string Printed(params string[] lines) => Printed(new StringWriter(), lines);
+
+    static string Printed(StringWriter printed, params string[] lines)
     {
-        StringWriter printed = new StringWriter();
         TextWriter console = Console.Out;
         Console.SetOut(printed);
         try { Play(lines); }
@@ -112,13 +113,18 @@ public class GameTests
         string screenshot = Path.Combine(Application.persistentDataPath, "ScreenShot.png");
         string intent = "startActivity android.content.Intent [setAction(ACTION_SEND); putExtra(EXTRA_STREAM, android.net.Uri.parse(file://"
             + screenshot + ")); setType(text/plain); putExtra(EXTRA_TEXT, Let's have some fun while competing with your friends\n"
-            + GlobalValues.shareLink + "); putExtra(EXTRA_SUBJECT, SUBJECT); setType(image/jpeg)]\n";
-        Assert.Equal(intent, Printed("tap MainUI onShare"));
-        Assert.True(File.Exists(screenshot));
+            + GlobalValues.shareLink + "); putExtra(EXTRA_SUBJECT, SUBJECT); setType(image/png)]\n";
+        Assert.Equal(intent, Printed(new ScreenshotWatch(), "tap MainUI onShare"));
         File.Delete(screenshot);
         Play("tap MainUI on1P");
-        Assert.Equal(intent, Printed("tap GameplayUI onShare"));
-        Assert.True(File.Exists(screenshot));
+        Assert.Equal(intent, Printed(new ScreenshotWatch(), "tap GameplayUI onShare"));
+    }
+
+    /// <summary>Marks each line printed while the screenshot is not on disk, as a share target would find it.</summary>
+    class ScreenshotWatch : StringWriter
+    {
+        public override void WriteLine(string value) => base.WriteLine(
+            (File.Exists(Path.Combine(Application.persistentDataPath, "ScreenShot.png")) ? "" : "(no screenshot) ") + value);
     }
 
     [Fact]
@@ -171,6 +177,8 @@ public class GameTests
     public void GroundContactGatesTheJump()
     {
         Play("tap MainUI on2P", "enter Ground RBody1");
+        Assert.True(GlobalValues.onGroundLeft1);
+        Play("enter Ground RFLeg1", "exit Ground RFLeg1");
         Assert.True(GlobalValues.onGroundLeft1);
         Play("exit Ground RBody1", "tap RFPlayer onRedButton");
         Assert.False(GlobalValues.onGroundLeft1);
