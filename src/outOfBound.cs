@@ -36,7 +36,7 @@ public class outOfBound : MonoBehaviour
     /// reset here, so the reloaded scene starts slowed unless something restores it.
     /// </summary>
     IEnumerator justDelay(){
-        Time.timeScale = (float) (1f / 4f);
+        Time.timeScale = 1f / 4f;
         yield return new WaitForSeconds(1f /  4f);
          
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);
