@@ -35,7 +35,7 @@ public class MainUI : MonoBehaviour {
             // Flags are set before creating the objects. Otherwise each return to the menu would
             // add another DontDestroyOnLoad copy.
             GlobalValues.isMusicPlaying = true;
-            GameObject musicManager = Instantiate(musicManagerPrefab) as GameObject;
+            GameObject musicManager = Instantiate(musicManagerPrefab);
             DontDestroyOnLoad(musicManager);
             musicManager.name = "Music";
         }
@@ -44,7 +44,7 @@ public class MainUI : MonoBehaviour {
         if (!GlobalValues.adsActive)
         {
             GlobalValues.adsActive = true;
-            GameObject adManager = Instantiate(adManagerPrefab) as GameObject;
+            GameObject adManager = Instantiate(adManagerPrefab);
             DontDestroyOnLoad(adManager);
             // GameplayUI and Goal look the object up by this exact name.
             adManager.name = "AdManager";
