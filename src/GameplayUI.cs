@@ -61,7 +61,7 @@ public class GameplayUI : MonoBehaviour {
                 // Add file and message to intent
                 intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriFile);
                 intentObject.Call<AndroidJavaObject>("setType", "text/plain");
-                intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), string.Empty + subject + "\n" + sharemessage);
+                intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), subject + "\n" + sharemessage);
                 intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), "SUBJECT");
                 // setType replaces the earlier "text/plain", so the intent goes out as image/png.
                 intentObject.Call<AndroidJavaObject>("setType", "image/png");
