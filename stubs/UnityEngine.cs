@@ -258,7 +258,7 @@ namespace UnityEngine
             public MonoBehaviour owner;
             public IEnumerator steps;
             public float resumeAt;
-            public bool atEndOfFrame;
+            public bool AtEndOfFrame => steps.Current is WaitForEndOfFrame;
         }
         static readonly List<Routine> routines = new List<Routine>();
 
@@ -283,7 +283,7 @@ namespace UnityEngine
             if (nextScene != null) Load();
             Time.deltaTime = Time.timeScale / 60f;
             time += Time.deltaTime;
-            List<Routine> due = routines.Where(r => !r.atEndOfFrame && time >= r.resumeAt).ToList();
+            List<Routine> due = routines.Where(r => !r.AtEndOfFrame && time >= r.resumeAt).ToList();
             foreach (MonoBehaviour script in Scripts(false))
             {
                 script.started = true;
@@ -295,7 +295,7 @@ namespace UnityEngine
             foreach (Routine routine in due) Step(routine);
             if (screenshot != null) Application.WriteScreenshot(screenshot);
             screenshot = null;
-            foreach (Routine routine in routines.Where(r => r.atEndOfFrame).ToList()) Step(routine);
+            foreach (Routine routine in routines.Where(r => r.AtEndOfFrame).ToList()) Step(routine);
             Keys.Clear();
         }
 
@@ -323,11 +323,7 @@ namespace UnityEngine
         static void Step(Routine routine)
         {
             if (!routine.steps.MoveNext()) routines.Remove(routine);
-            else
-            {
-                routine.atEndOfFrame = routine.steps.Current is WaitForEndOfFrame;
-                routine.resumeAt = time + (routine.steps.Current is WaitForSeconds wait ? wait.seconds : 0);
-            }
+            else routine.resumeAt = time + (routine.steps.Current is WaitForSeconds wait ? wait.seconds : 0);
         }
 
         internal static bool Call(MonoBehaviour script, string methodName, object value = null)
